@@ -119,6 +119,7 @@ public static class Scenes
 
     static void Level1()
     {
+        Make("SceneLoader", null, typeof(bl_SceneLoader));
         GameObject manager = Make("GameManager", null, typeof(GamePlay), typeof(UI_Manager), typeof(ButtonHandler), typeof(LevelData),
             typeof(CameraController), typeof(switchControll), typeof(AD));
         LevelData data = manager.GetComponent<LevelData>();

@@ -50,6 +50,7 @@ public static class Shell
 
     static void Do(string[] w)
     {
+        w = JoinName(w);
         switch (w[0])
         {
             case "load":
@@ -94,6 +95,17 @@ public static class Shell
             default:
                 throw new Refused("unknown command " + w[0]);
         }
+    }
+
+    /// <summary>Joins the words that name an object with spaces in its name, e.g. Main Camera.</summary>
+    static string[] JoinName(string[] w)
+    {
+        for (int j = w.Length; j > 2; j--)
+        {
+            string name = string.Join(" ", w.Skip(1).Take(j - 1));
+            if (Host.Objects.Any(g => g.name == name.Split('#')[0])) return new[] { w[0], name }.Concat(w.Skip(j)).ToArray();
+        }
+        return w;
     }
 
     static string Arg(string[] w, int i) => i < w.Length ? w[i] : throw new Refused(w[0] + ": missing argument " + i);

@@ -99,7 +99,8 @@ namespace UnityEngine
                 CanvasGroup group = t.GetComponent<CanvasGroup>();
                 if (group && (!group.interactable || !group.blocksRaycasts)) return false;
             }
-            button.onTap?.Invoke(new EventSystems.BaseEventData { selectedObject = button.gameObject });
+            try { button.onTap?.Invoke(new EventSystems.BaseEventData { selectedObject = button.gameObject }); }
+            catch (Exception e) { Debug.LogException(e); }
             return true;
         }
 
