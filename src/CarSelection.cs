@@ -91,12 +91,11 @@ public class CarSelection : MonoBehaviour {
     }
     public void UpdateCoin()
     {
-        totalCoins = PlayerPrefs.GetInt("Coin");
+        totalCoins = PlayerPrefs.GetInt("SCORE");
         TotalCoin.text = "" + totalCoins;
     }
     void Update () {
-       
-     
+        changeStat();
     }
     void saveGameData()
     {
@@ -186,7 +185,7 @@ public class CarSelection : MonoBehaviour {
         {
             int coinAfterSpending = (totalCoins - price[carNumber]);
             totalCoins = coinAfterSpending;
-            PlayerPrefs.SetInt("Coin", coinAfterSpending);
+            PlayerPrefs.SetInt("SCORE", coinAfterSpending);
 
             if (carNumber == 1)
             {
