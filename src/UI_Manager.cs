@@ -295,6 +295,7 @@ public class UI_Manager : MonoBehaviour
 
         updateEnemyLength(_gamePlay.EnemyN);
         Debug.Log(_gamePlay.EnemyN);
+        GetPoints();
         SaveScore();
         // The level completes only when the count reaches exactly 0.
         if (_gamePlay.EnemyN == 0)
