@@ -46,8 +46,7 @@ public class LevelSelection : MonoBehaviour {
             btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = false;
         }
 
-        // The saved key is picked per player number; player 2 reads Player3Level and player 3
-        // reads Player4Level.
+        // The saved key is picked per player number, e.g. player 2 reads Player2Level.
         if (player_Num == 0)
         {
             // Unlocks indices 0..saved progress inclusive, capped by TotalLevel; a TotalLevel of 0
@@ -72,7 +71,7 @@ public class LevelSelection : MonoBehaviour {
             }
         } else if (player_Num == 2)
         {
-            for (int i = 0; i <= PlayerPrefs.GetInt("Player3Level"); i++)
+            for (int i = 0; i <= PlayerPrefs.GetInt("Player2Level"); i++)
             {
                 if (PlayerPrefs.GetInt("TotalLevel") > i)
                 {
@@ -82,7 +81,7 @@ public class LevelSelection : MonoBehaviour {
             }
         } else if (player_Num == 3)
         {
-            for (int i = 0; i <= PlayerPrefs.GetInt("Player4Level"); i++)
+            for (int i = 0; i <= PlayerPrefs.GetInt("Player3Level"); i++)
             {
                 if (PlayerPrefs.GetInt("TotalLevel") > i)
                 {
