@@ -104,7 +104,7 @@ public class GamePlay : MonoBehaviour {
 		
 
 		//load game vehecle
-		MainCar = Instantiate(Resources.Load("Cars/PlayerCar"+(currentPlayerN)),tempPosition,tempRotation) as GameObject;
+		MainCar = Instantiate(Resources.Load("Cars/PlayerCar"+PlayerPrefs.GetInt ("car")),tempPosition,tempRotation) as GameObject;
 
 		// The car spawns at the player's spawn pose, and its input goes to MobileInput and the car
 		// camera.
@@ -147,7 +147,7 @@ public class GamePlay : MonoBehaviour {
 					PlayerC tempPlayerC = Enmey[count].GetComponent<PlayerC> ();
 					
 					for (int l=0; l < _levelData._HitPercentagePlayer[suffleLevel].GetLength (1); l++) {
-						tempPlayerC.setHitValue(j, _levelData._HitPercentageEnemy[suffleLevel][i,j]);
+						tempPlayerC.setHitValue(l, _levelData._HitPercentageEnemy[suffleLevel][i,l]);
 						Debug.Log (_levelData._HitPercentageEnemy[suffleLevel][i,j]);
 					}
 
