@@ -26,7 +26,7 @@ public class CoidInstance : MonoBehaviour {
 
 	/// <summary>
 	/// Enables one coin animator every 0.2 s in array order; each run starts the next until the
-	/// last coin.
+	/// last coin, then disables this object.
 	/// </summary>
 	IEnumerator animationDelay() {
 		yield return new WaitForSeconds (0.2f);
@@ -34,6 +34,9 @@ public class CoidInstance : MonoBehaviour {
 		currentCoint++;
 		if ( currentCoint < coinChilds.Length){
 			StartCoroutine (animationDelay());
+		}
+		else {
+			this.gameObject.SetActive (false);
 		}
 	}
 	
@@ -70,7 +73,7 @@ public class CoidInstance : MonoBehaviour {
 
 	void LoadCoinStrait () {
 		coinChilds = new GameObject[totalCoin];
-		// Coins hang from a new sibling, so they stay when this object is disabled below; this
+		// Coins hang from a new sibling, so they stay when this object is disabled; this
 		// object needs a parent.
 		GameObject coinParent = new GameObject();
 		coinParent.transform.parent = transform.parent.transform;
@@ -92,7 +95,9 @@ public class CoidInstance : MonoBehaviour {
 		if(anim){
 			StartCoroutine (animationDelay());
 		}
-		this.gameObject.SetActive (false);
+		else {
+			this.gameObject.SetActive (false);
+		}
 	}
 
 

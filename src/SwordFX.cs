@@ -24,6 +24,7 @@ public class SwordFX : MonoBehaviour {
     // Use this for initialization
     void Start () {
         _weaponList = GetComponent<weaponL>();
+        _meleeWeaponTrail = _weaponList.returnTrail();
 
     }
 	
