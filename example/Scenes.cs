@@ -158,8 +158,11 @@ public static class Scenes
         GameObject intro = UI("Intro", canvas);
         foreach (string n in new[] { "GO", "ACCEPT", "Intro", "RESPAWN" }) Btn("Btn_" + n, intro.transform, press);
         ui.gameUI = new[] { hud, controls, Hidden(end), Hidden(down), Hidden(fight), map, Hidden(intro) };
-        Set(ui, "LevelSound", Make("LevelSound", null, typeof(AudioSource)).GetComponent<AudioSource>());
-        Set(ui, "levelSoundClip", new[] { new AudioClip { name = "DriveMusic" }, new AudioClip { name = "FightMusic" } });
+        AudioClip[] music = { new AudioClip { name = "DriveMusic" }, new AudioClip { name = "FightMusic" } };
+        AudioSource sound = Make("LevelSound", null, typeof(AudioSource)).GetComponent<AudioSource>();
+        sound.clip = music[0];
+        Set(ui, "LevelSound", sound);
+        Set(ui, "levelSoundClip", music);
 
         GameObject carCamera = Make("CarCamera", null, typeof(Camera), typeof(VehicleCameraController));
         GameObject fighterCamera = Hidden(Make("FighterCamera", null, typeof(Camera)));
