@@ -97,13 +97,13 @@ public static class Shell
         }
     }
 
-    /// <summary>Joins the words that name an object with spaces in its name, e.g. Main Camera.</summary>
+    /// <summary>Joins the words that name an object with spaces in its name, e.g. Main Camera; a name#k word ends the name.</summary>
     static string[] JoinName(string[] w)
     {
         for (int j = w.Length; j > 2; j--)
         {
             string name = string.Join(" ", w.Skip(1).Take(j - 1));
-            if (Host.Objects.Any(g => g.name == name.Split('#')[0])) return new[] { w[0], name }.Concat(w.Skip(j)).ToArray();
+            if (!name.Split('#').Skip(1).Any(k => k.Contains(' ')) && Host.Objects.Any(g => g.name == name.Split('#')[0])) return new[] { w[0], name }.Concat(w.Skip(j)).ToArray();
         }
         return w;
     }

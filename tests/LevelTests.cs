@@ -124,7 +124,8 @@ public class LevelTests
     {
         Game.Level(20, 1, ("Player1Level", 19));
         Assert.Equal(3, Game.Get<GamePlay>("GameManager").Enmey.Length);
-        Game.Run("call GameManager UI_Manager.LevelComplete");
+        Game.Run("set EnemyAI1(Clone) v_AIController.currentHealth 0", "set EnemyAI0(Clone) v_AIController.currentHealth 0",
+            "set EnemyAI0(Clone)#2 v_AIController.currentHealth 0", "wait 3");
         Assert.Equal("GAME WIN", Game.Text("Title"));
         Assert.Equal(20, Game.Pref("Player1Level"));
 
