@@ -103,7 +103,9 @@ public static class Shell
         for (int j = w.Length; j > 2; j--)
         {
             string name = string.Join(" ", w.Skip(1).Take(j - 1));
-            if (!name.Split('#').Skip(1).Any(k => k.Contains(' ')) && Host.Objects.Any(g => g.name == name.Split('#')[0])) return new[] { w[0], name }.Concat(w.Skip(j)).ToArray();
+            string[] parts = name.Split('#');
+            if (!parts.Skip(1).Any(k => k.Contains(' ')) && Host.Objects.Any(g => g.name == parts[0]))
+                return new[] { w[0], name }.Concat(w.Skip(j)).ToArray();
         }
         return w;
     }
