@@ -27,7 +27,7 @@ public class UI_Fade : MonoBehaviour {
     public void FadeOutInvoke()
     {
         Target.alpha = 1; ;
-        InvokeRepeating("FadeOutAnim", 0, 10f);
+        InvokeRepeating("FadeOutAnim", 0, 0.08f);
     }
 
     public void FadeInAnim()

@@ -45,7 +45,7 @@ public class EffectTests
     }
 
     [Fact]
-    public void RoadScrollsFightMessageFadesInAndTheTorchFollowsItsSlider()
+    public void RoadScrollsFightMessageFadesInAndOutAndTheTorchFollowsItsSlider()
     {
         Game.Level(2);
         Game.Run("wait 0.3");
@@ -56,6 +56,8 @@ public class EffectTests
         Time.timeScale = 1f;
         Game.Run("wait 1.6");
         Assert.True(Game.Get<CanvasGroup>("FightMsg").alpha >= 1f);
+        Game.Run("call FightMsg UI_Fade.FadeOutInvoke", "wait 1.7");
+        Assert.True(Game.Get<CanvasGroup>("FightMsg").alpha <= 0f);
 
         Game.Run("drag 1.5");
         Assert.Equal(1.5f, Game.Get<Torchelight>("Torch").IntensityLight);
