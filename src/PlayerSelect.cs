@@ -178,7 +178,7 @@ public class PlayerSelect : MonoBehaviour
         // Stores the 0-based index. chectSlectBttn hides the select button for whichever fighter
         // matches it.
         PlayerPrefs.SetInt("mainPlayer", currentPlayer);
-        mainMenu.mainWeapon = currentPlayer;
+        mainMenu.mainPlayer = currentPlayer;
 
         Debug.Log(currentPlayer);
     }
