@@ -48,7 +48,7 @@ public class CoidInstance : MonoBehaviour {
 			// Degrees: step times angle plus this object's yaw, e.g. angle 20 and yaw 90 give 90,
 			// 110, 130.
 			int a =  i * angle + Mathf.FloorToInt (transform.eulerAngles.y);
-			Vector3 coinPosition = RandomCircle(center, radius, a);
+			Vector3 coinPosition = PointOnCircle(center, radius, a);
 			coinClone = Instantiate (coinPrefab, coinPosition, Quaternion.identity) as GameObject;
 			// Faces the centre, then turns 90 degrees to lie along the arc.
 			coinClone.transform.LookAt(transform);
@@ -62,7 +62,7 @@ public class CoidInstance : MonoBehaviour {
 	/// <summary>
 	/// 0 degrees lies on +z from the centre and 90 on +x.
 	/// </summary>
-	Vector3 RandomCircle ( Vector3 center ,   float _radius,   int a  )   {
+	Vector3 PointOnCircle ( Vector3 center ,   float _radius,   int a  )   {
 		 float ang = a;
 		 Vector3 pos;
 		pos.x = center.x + _radius * Mathf.Sin(ang * Mathf.Deg2Rad);
@@ -77,7 +77,6 @@ public class CoidInstance : MonoBehaviour {
 		// object needs a parent.
 		GameObject coinParent = new GameObject();
 		coinParent.transform.parent = transform.parent.transform;
-		Vector3 unwanRotation = new Vector3 (transform.eulerAngles.x, 0 , transform.eulerAngles.z);
 		coinParent.transform.position=transform.position;
 		for (int j=0;j < totalCoin; j++){
 			coinClone = Instantiate(coinPrefab,coinPrefab.transform.localPosition,Quaternion.identity)as GameObject;
