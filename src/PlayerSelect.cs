@@ -10,7 +10,7 @@ public class PlayerSelect : MonoBehaviour
     private GameObject playerList;
     private int currentPlayer;
     /// <summary>
-    /// 1 means unlocked. saveGameData only reloads indices from 1, so the first fighter always
+    /// 1 means unlocked. loadGameData only reloads indices from 1, so the first fighter always
     /// stays unlocked.
     /// </summary>
     int[] iconOnOff = new int[] { 1, 1, 1, 1 };
@@ -108,7 +108,7 @@ public class PlayerSelect : MonoBehaviour
         }
 
         // Reloads iconOnOff from the PlayerN keys before the lock test below reads it.
-        saveGameData();
+        loadGameData();
         msg.SetActive(false);
 
         if (iconOnOff[currentPlayer] == 1)
@@ -139,7 +139,7 @@ public class PlayerSelect : MonoBehaviour
 
     }
 
-    void saveGameData()
+    void loadGameData()
     {
         for (int i = 1; i < playerList.transform.childCount; i++)
         {
