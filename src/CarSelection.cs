@@ -16,7 +16,7 @@ public class CarSelection : MonoBehaviour {
 
     /// <summary>
     /// Indexed by carNumber, so slot 0 is unused; 1 means owned. Overwritten from PlayerPrefs by
-    /// saveGameData.
+    /// loadGameData.
     /// </summary>
     int[] iconOnOff = { 0, 1, 1, 1 };
 
@@ -48,8 +48,8 @@ public class CarSelection : MonoBehaviour {
     public GameObject[] players;
     Vector3 newPosition;
 
-    Button carButton1;
-    Button carButton2;
+    Button prevButton;
+    Button nextButton;
     Button carButton3;
     int totalCoins;
 
@@ -71,9 +71,9 @@ public class CarSelection : MonoBehaviour {
     /// </summary>
     void Start () {
         UpdateCoin();
-        saveGameData();
-        carButton1=  GameObject.Find("Prev").GetComponent<Button>();
-        carButton2=  GameObject.Find("Next").GetComponent<Button>();
+        loadGameData();
+        prevButton=  GameObject.Find("Prev").GetComponent<Button>();
+        nextButton=  GameObject.Find("Next").GetComponent<Button>();
 
         // Always opens on car 1 and never restores the last driven car.
         carNumber = 1;
@@ -97,7 +97,7 @@ public class CarSelection : MonoBehaviour {
     void Update () {
         changeStat();
     }
-    void saveGameData()
+    void loadGameData()
     {
         // A missing key reads as 0, so a car stays locked until it is bought.
         int car1 = PlayerPrefs.GetInt("car1");
@@ -228,14 +228,14 @@ public class CarSelection : MonoBehaviour {
         // Prev is disabled at the first car and Next at the last, matching the 1..3 bounds in
         // left_bttn and right_bttn.
         if (carNumber ==1)
-            carButton1.interactable = false;
+            prevButton.interactable = false;
         else
-            carButton1.interactable = true;
+            prevButton.interactable = true;
 
         if (carNumber == 3)
-            carButton2.interactable = false;
+            nextButton.interactable = false;
         else
-            carButton2.interactable = true;
+            nextButton.interactable = true;
 
         if(playertype == playerTypes.image)
         {
@@ -246,7 +246,7 @@ public class CarSelection : MonoBehaviour {
         // Any car change hides the store panel opened by a failed purchase.
         storePanel.SetActive(false);
 
-        saveGameData();
+        loadGameData();
 
         // Owned cars hide the price and show the garage button; locked ones show the price and the
         // buy option.
