@@ -38,9 +38,9 @@ public class PlayerC : MonoBehaviour {
             // The collider is turned off before the prop gets a Rigidbody so it cannot trigger
             // again while it tumbles. It is removed after 3 seconds.
             collider.enabled = false;
-            Rigidbody temPP = collider.gameObject.AddComponent<Rigidbody>();
-            temPP.mass = 100;
-            temPP.drag = 0.5f;
+            Rigidbody propBody = collider.gameObject.AddComponent<Rigidbody>();
+            propBody.mass = 100;
+            propBody.drag = 0.5f;
             Destroy(collider.gameObject, 3f);
         }
     }

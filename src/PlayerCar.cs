@@ -26,9 +26,9 @@ public class PlayerCar : MonoBehaviour
         if (collider.gameObject.tag == "RoadProps")
         {
             collider.enabled = false;
-            Rigidbody temPP = collider.gameObject.AddComponent<Rigidbody>();
-            temPP.mass = 100;
-            temPP.drag = 0.5f;
+            Rigidbody propBody = collider.gameObject.AddComponent<Rigidbody>();
+            propBody.mass = 100;
+            propBody.drag = 0.5f;
             Destroy(collider.gameObject, 3f);
         }
         if (collider.gameObject.tag == "Ring")
