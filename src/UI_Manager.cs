@@ -31,7 +31,7 @@ public class UI_Manager : MonoBehaviour
     [SerializeField]
     AudioClip[] levelSoundClip;
 
-    int[] tempObj;
+    int[] panelsToShow;
 
     int totalScore;
     int LevelScore;
@@ -96,14 +96,14 @@ public class UI_Manager : MonoBehaviour
         // Level 1 also shows gameUI[6].
         if (_gamePlay.currentLevel == 1)
         {
-            tempObj = new int[] { 0, 1, 5,6 };
+            panelsToShow = new int[] { 0, 1, 5,6 };
         }
         else
         {
-            tempObj = new int[] { 0, 1, 5 };
+            panelsToShow = new int[] { 0, 1, 5 };
         }
 
-        SetActiveItem(tempObj);
+        SetActiveItem(panelsToShow);
 
         // _EnemyPosition counts from 0, so level N reads entry N-1. CurrentLevel must be at least
         // 1.
@@ -166,8 +166,8 @@ public class UI_Manager : MonoBehaviour
 
     public void IntroState()
     {
-        tempObj = new int[] { 0, 1, 5 };
-        SetActiveItem(tempObj);
+        panelsToShow = new int[] { 0, 1, 5 };
+        SetActiveItem(panelsToShow);
     }
 
 
@@ -178,12 +178,11 @@ public class UI_Manager : MonoBehaviour
         if (!GamePlay.GameStart) return;
         GamePlay.GameStart = false;
         gameUI[2].GetComponent<LevelState>().updateLevelState(2);
-        tempObj = new int[] { 2 };
-        SetActiveItem(tempObj);
+        panelsToShow = new int[] { 2 };
+        SetActiveItem(panelsToShow);
         // GameObject.Find only returns active objects, which is why the panel is shown before this
         // lookup.
-        Text temptxt = GameObject.Find("score_txt").GetComponent<Text>();
-        temptxt.text = totalScore.ToString();
+        GameObject.Find("score_txt").GetComponent<Text>().text = totalScore.ToString();
         Ad.ShowInterstitial();
     }
 
@@ -199,10 +198,10 @@ public class UI_Manager : MonoBehaviour
         // The unlocked-level count only advances when the highest unlocked level is cleared, up to
         // 20. For example, a stored 4 becomes 5 after clearing level 5, and replaying level 3
         // leaves it.
-        int currentPlayer = PlayerPrefs.GetInt("Player" + _gamePlay.currentPlayerN + "Level");
-        if (currentPlayer == (_gamePlay.currentLevel - 1) && currentPlayer < 20)
+        int playerLevel = PlayerPrefs.GetInt("Player" + _gamePlay.currentPlayerN + "Level");
+        if (playerLevel == (_gamePlay.currentLevel - 1) && playerLevel < 20)
         {
-            PlayerPrefs.SetInt("Player" + _gamePlay.currentPlayerN + "Level", (currentPlayer + 1));
+            PlayerPrefs.SetInt("Player" + _gamePlay.currentPlayerN + "Level", (playerLevel + 1));
             
         }
 
@@ -217,22 +216,21 @@ public class UI_Manager : MonoBehaviour
         }
 
 
-        tempObj = new int[] { 2 };
-        SetActiveItem(tempObj);
-        Text temptxt = GameObject.Find("score_txt").GetComponent<Text>();
-        temptxt.text = totalScore.ToString();
+        panelsToShow = new int[] { 2 };
+        SetActiveItem(panelsToShow);
+        GameObject.Find("score_txt").GetComponent<Text>().text = totalScore.ToString();
         Ad.ShowInterstitial();
         ResetCurrentLevel();
     }
 
     public void GetPoints()
     {
-        int temp;
+        int points;
         // The upper bound is exclusive for ints, so each kill gives 20 to 49 points.
-        temp = Random.Range(20, 50);
-        totalScore += temp;
+        points = Random.Range(20, 50);
+        totalScore += points;
 
-        LevelScore += temp;
+        LevelScore += points;
         UpdateScore();
     }
 
@@ -246,11 +244,9 @@ public class UI_Manager : MonoBehaviour
 
     void SaveScore()
     {
-        int tempTotalScore;
         // Adds the level points to SCORE and zeroes them so they are not banked twice. totalScore
         // is kept apart for the end screen.
-        tempTotalScore = LevelScore + PlayerPrefs.GetInt("SCORE");
-        PlayerPrefs.SetInt("SCORE", tempTotalScore);
+        PlayerPrefs.SetInt("SCORE", LevelScore + PlayerPrefs.GetInt("SCORE"));
         LevelScore = 0;
     }
 
@@ -262,8 +258,8 @@ public class UI_Manager : MonoBehaviour
 
     public void Timeup()
     {
-        tempObj = new int[] { 6 };
-        SetActiveItem(tempObj);
+        panelsToShow = new int[] { 6 };
+        SetActiveItem(panelsToShow);
     }
 
     public void updateEnemyLength(int i)
@@ -309,8 +305,8 @@ public class UI_Manager : MonoBehaviour
     void ShowEnemyDownMsg()
     {
         Time.timeScale = 0;
-        tempObj = new int[] { 3 };
-        SetActiveItem(tempObj);
+        panelsToShow = new int[] { 3 };
+        SetActiveItem(panelsToShow);
         _buttonHandler.EnmeyAiDisableNavMesh();
         ChangeSound();
 
@@ -322,8 +318,8 @@ public class UI_Manager : MonoBehaviour
         // Pauses the game. Scaled-time timers, including checkHealth, stop until timeScale is
         // restored.
         Time.timeScale = 0;
-        tempObj = new int[] { 4 };
-        SetActiveItem(tempObj);
+        panelsToShow = new int[] { 4 };
+        SetActiveItem(panelsToShow);
         _buttonHandler.EnmeyAiDisableNavMesh();
         ChangeSound();
     }
