@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 public class ButtonHandler : MonoBehaviour {
 
-	private int[] tempObj;
+	private int[] panelsToShow;
 	private UI_Manager uiManager;
 	private bl_SceneLoader loader;
 	private GamePlay _gamePlay;
@@ -27,15 +27,14 @@ public class ButtonHandler : MonoBehaviour {
 		if(eventData.selectedObject==null){
 			return;
 		}
-		string tempObjName = eventData.selectedObject.name;
-		string[] ObjName = tempObjName.Split ('_');
+		string[] ObjName = eventData.selectedObject.name.Split ('_');
 
 		switch (ObjName[1]) {
 		case "PAUSE":
 				Ad.ShowInterstitial();
 				uiManager.gameUI[2].GetComponent<LevelState>().updateLevelState(4);
-				tempObj = new int[] {2};
-				uiManager.SetActiveItem (tempObj);
+				panelsToShow = new int[] {2};
+				uiManager.SetActiveItem (panelsToShow);
 				// This flips each agent's enabled state, so every pause must be matched by one
 				// resume.
 				EnmeyAiDisableNavMesh ();
@@ -44,8 +43,8 @@ public class ButtonHandler : MonoBehaviour {
 				Time.timeScale = 0f;
 			break;
 		case "RESUME":
-				tempObj = new int[] {0,1,5};
-				uiManager.SetActiveItem (tempObj);
+				panelsToShow = new int[] {0,1,5};
+				uiManager.SetActiveItem (panelsToShow);
 				if (_gamePlay.MainCar.activeSelf)
 					_gamePlay.MainCar.transform.GetChild(3).gameObject.SetActive(true);
 				Time.timeScale = 1f;
@@ -75,13 +74,13 @@ public class ButtonHandler : MonoBehaviour {
 				loader.LoadLevel(Application.loadedLevelName);
 			break;
 		case "ACCEPT":
-				tempObj = new int[] {0,1,5};
-				uiManager.SetActiveItem (tempObj);
+				panelsToShow = new int[] {0,1,5};
+				uiManager.SetActiveItem (panelsToShow);
 				req_ad ();
 			break;
 		case "FStart":
-				tempObj = new int[] {0,1,5};
-				uiManager.SetActiveItem (tempObj);
+				panelsToShow = new int[] {0,1,5};
+				uiManager.SetActiveItem (panelsToShow);
 				// switchFx waits in scaled time, so time must run before it starts.
 				Time.timeScale = 1f;
 				StartCoroutine (_gamePlay.switchFx());
@@ -94,8 +93,8 @@ public class ButtonHandler : MonoBehaviour {
 				loader.LoadLevel(Application.loadedLevelName);
 			break;
 		case "GO":
-				tempObj = new int[] {0,1};
-				uiManager.SetActiveItem (tempObj);
+				panelsToShow = new int[] {0,1};
+				uiManager.SetActiveItem (panelsToShow);
 
 				Time.timeScale = 1f;
 			break;
@@ -112,8 +111,7 @@ public class ButtonHandler : MonoBehaviour {
 		if(eventData.selectedObject==null){
 			return;
 		}
-		string tempObjName = eventData.selectedObject.name;
-		string[] ObjName = tempObjName.Split ('_');
+		string[] ObjName = eventData.selectedObject.name.Split ('_');
 
 	}
 
