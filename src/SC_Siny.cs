@@ -12,11 +12,8 @@ public class SC_Siny : MonoBehaviour
 	{		
 		// Scale swings between midScale / ratio and midScale * ratio; midScale 1 and ratio 2 give
 		// 0.5 to 2.
-		float temp = midScale * Mathf.Pow(ratio, Mathf.Sin(Time.time * rate));
-		for (int i = 0; i < 3; i++)
-		{
-			scale = temp * Vector3.one;
-		}
+		float scaleFactor = midScale * Mathf.Pow(ratio, Mathf.Sin(Time.time * rate));
+		scale = scaleFactor * Vector3.one;
 
 		transform.localScale = scale;
 	}
