@@ -26,7 +26,7 @@ public class UI_Fade : MonoBehaviour {
     }
     public void FadeOutInvoke()
     {
-        Target.alpha = 1; ;
+        Target.alpha = 1;
         InvokeRepeating("FadeOutAnim", 0, 0.08f);
     }
 
