@@ -63,11 +63,10 @@ public class CoidInstance : MonoBehaviour {
 	/// 0 degrees lies on +z from the centre and 90 on +x.
 	/// </summary>
 	Vector3 PointOnCircle ( Vector3 center ,   float _radius,   int a  )   {
-		 float ang = a;
 		 Vector3 pos;
-		pos.x = center.x + _radius * Mathf.Sin(ang * Mathf.Deg2Rad);
+		pos.x = center.x + _radius * Mathf.Sin(a * Mathf.Deg2Rad);
 		pos.y = center.y;
-		pos.z = center.z + _radius * Mathf.Cos(ang * Mathf.Deg2Rad);
+		pos.z = center.z + _radius * Mathf.Cos(a * Mathf.Deg2Rad);
 		return pos;
 	}
 
