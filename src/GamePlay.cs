@@ -49,8 +49,8 @@ public class GamePlay : MonoBehaviour {
 		timeDecrease
 	}
 	
-	Vector3 tempPosition;
-	Quaternion tempRotation;
+	Vector3 spawnPosition;
+	Quaternion spawnRotation;
 
 	void Awake () {
 		// Set in Awake so other scripts can reach it from their Start.
@@ -83,12 +83,12 @@ public class GamePlay : MonoBehaviour {
 		Debug.Log ((currentLevel-1) +"  "+PlayerPrefs.GetInt ("Player"+(currentPlayerN+1)+"Level"));
         // The table gives a child index of playerPosition, chosen by shuffled level and start
         // position.
-        tempPosition = _levelData.playerPosition.transform.GetChild (_levelData._PlayerPosition[suffleLevel][currentPostion]).transform.position;
-		tempRotation = _levelData.playerPosition.transform.GetChild (_levelData._PlayerPosition[suffleLevel][currentPostion]).transform.rotation;
+        spawnPosition = _levelData.playerPosition.transform.GetChild (_levelData._PlayerPosition[suffleLevel][currentPostion]).transform.position;
+		spawnRotation = _levelData.playerPosition.transform.GetChild (_levelData._PlayerPosition[suffleLevel][currentPostion]).transform.rotation;
 
 
 		
-		MainPlayer = Instantiate(Resources.Load("PlayerWithWeapons/player"+(currentPlayerN)),tempPosition,tempRotation) as GameObject;
+		MainPlayer = Instantiate(Resources.Load("PlayerWithWeapons/player"+(currentPlayerN)),spawnPosition,spawnRotation) as GameObject;
 		cc = MainPlayer.GetComponent<vThirdPersonController>();
 		cc.currentHealth = PlayerPrefs.GetFloat ("Player"+(currentPlayerN)+"Health");
 		// Stays hidden while driving; switchFx shows it.
@@ -104,7 +104,7 @@ public class GamePlay : MonoBehaviour {
 		
 
 		//load game vehecle
-		MainCar = Instantiate(Resources.Load("Cars/PlayerCar"+PlayerPrefs.GetInt ("car")),tempPosition,tempRotation) as GameObject;
+		MainCar = Instantiate(Resources.Load("Cars/PlayerCar"+PlayerPrefs.GetInt ("car")),spawnPosition,spawnRotation) as GameObject;
 
 		// The car spawns at the player's spawn pose, and its input goes to MobileInput and the car
 		// camera.
@@ -134,13 +134,13 @@ public class GamePlay : MonoBehaviour {
 			for (int j=0; j < _levelData._EnemyPosition[suffleLevel].GetLength (1); j++) {
 				// Rows before the saved start position spawn nothing.
 				if (i >= currentPostion){
-					tempPosition = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][i,j]).transform.position;
-					tempRotation = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][i,j]).transform.rotation;
-					Enmey[count] = Instantiate(Resources.Load("EnmeyWithWeapon/EnemyAI"+_levelData._EnemyToLoad[suffleLevel][i,j]),tempPosition,tempRotation) as GameObject;
+					spawnPosition = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][i,j]).transform.position;
+					spawnRotation = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][i,j]).transform.rotation;
+					Enmey[count] = Instantiate(Resources.Load("EnmeyWithWeapon/EnemyAI"+_levelData._EnemyToLoad[suffleLevel][i,j]),spawnPosition,spawnRotation) as GameObject;
 					
-					tempPosition = _levelData.enemyPosition.transform.GetChild ( _levelData._EnemyPosition[suffleLevel][i,j]).transform.position;
-					tempRotation = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][i,j]).transform.rotation;
-					EnmeyTrigger[count] = Instantiate(Resources.Load("SceneCollider/BG_"+0+"_"+0),tempPosition,tempRotation) as GameObject;
+					spawnPosition = _levelData.enemyPosition.transform.GetChild ( _levelData._EnemyPosition[suffleLevel][i,j]).transform.position;
+					spawnRotation = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][i,j]).transform.rotation;
+					EnmeyTrigger[count] = Instantiate(Resources.Load("SceneCollider/BG_"+0+"_"+0),spawnPosition,spawnRotation) as GameObject;
 					
 					
 					
@@ -163,11 +163,11 @@ public class GamePlay : MonoBehaviour {
 
 	public void LoadCollider () {
 		currentPostion = PlayerPrefs.GetInt (currentPlayerN+"Level"+currentLevel);
-		tempPosition = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][0 , 0]).transform.position;
-		tempRotation = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][0 , 0]).transform.rotation;
+		spawnPosition = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][0 , 0]).transform.position;
+		spawnRotation = _levelData.enemyPosition.transform.GetChild (_levelData._EnemyPosition[suffleLevel][0 , 0]).transform.rotation;
 		Debug.Log (_levelData._EnemyPosition[suffleLevel][0 , 0]);
 		// The scene collider for level N is BG_0_(N-1), placed at the first enemy slot.
-		Instantiate(Resources.Load("SceneCollider/BG_"+0+"_"+(currentLevel-1)),tempPosition,tempRotation) ;
+		Instantiate(Resources.Load("SceneCollider/BG_"+0+"_"+(currentLevel-1)),spawnPosition,spawnRotation) ;
 	}
 	
 
