@@ -129,7 +129,7 @@ public class GamePlay : MonoBehaviour {
 		// count advances for every slot, spawned or not, so an enemy's index is i * columns + j
 		// and rows before currentPostion stay null.
 		int count = 0;
-		int tempColliderObjN = 0;
+		int spawnedEnemies = 0;
 		for (int i=0; i < _levelData._EnemyPosition[suffleLevel].GetLength (0); i++) {
 			for (int j=0; j < _levelData._EnemyPosition[suffleLevel].GetLength (1); j++) {
 				// Rows before the saved start position spawn nothing.
@@ -151,14 +151,14 @@ public class GamePlay : MonoBehaviour {
 						Debug.Log (_levelData._HitPercentageEnemy[suffleLevel][i,j]);
 					}
 
-					tempColliderObjN++;
+					spawnedEnemies++;
 				}
 				count++;
 			}
 		}
 
 		// The UI gets only the spawned count.
-		_uiManger.updateEnemyLength(tempColliderObjN);
+		_uiManger.updateEnemyLength(spawnedEnemies);
 	}
 
 	public void LoadCollider () {
